@@ -1,0 +1,74 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ScreenShopCoin : MonoBehaviour
+{
+    [SerializeField] ScreenShop _screenShop;
+    [SerializeField] Text[] LIST_TEXT_TILE = new Text[4];
+    [SerializeField] Button[] LIST_BUTTON_BUY = new Button[4];
+    [Space(20)]
+    [Header("DONT EDIT")]
+    [SerializeField]
+    int[] LIST_COIN_TO_BUY = new int[4];
+    [Header("DONT EDIT")]
+    [SerializeField]
+    int[] LIST_PRICE_COIN_PACKAGE = new int[4];
+
+    private void Awake()
+    {
+        LIST_COIN_TO_BUY[0] = GameConfig.coin_nhan_duoc_khi_mua_pack1;
+        LIST_COIN_TO_BUY[1] = GameConfig.coin_nhan_duoc_khi_mua_pack2;
+        LIST_COIN_TO_BUY[2] = GameConfig.coin_nhan_duoc_khi_mua_pack3;
+        LIST_COIN_TO_BUY[3] = GameConfig.coin_nhan_duoc_khi_mua_pack4;
+
+
+        LIST_PRICE_COIN_PACKAGE[0] = GameConfig.pricegem_buy_coin_pack1;
+        LIST_PRICE_COIN_PACKAGE[1] = GameConfig.pricegem_buy_coin_pack2;
+        LIST_PRICE_COIN_PACKAGE[2] = GameConfig.pricegem_buy_coin_pack3;
+        LIST_PRICE_COIN_PACKAGE[3] = GameConfig.pricegem_buy_coin_pack4;
+
+        for (int i = 0; i < LIST_BUTTON_BUY.Length; i++)
+        {
+            LIST_BUTTON_BUY[i].GetComponentInChildren<Text>().text = LIST_PRICE_COIN_PACKAGE[i].ToString();
+        }
+
+    }
+    // Start is called before the first frame update
+    private void Start()
+    {
+        for (int i = 0; i < LIST_TEXT_TILE.Length; i++)
+        {
+            LIST_TEXT_TILE[i].text = "<color=yellow>+" + LIST_COIN_TO_BUY[i] + "</color> COINS";
+        }
+        LIST_BUTTON_BUY[0].onClick.AddListener(() => BuyCoin(0));
+        LIST_BUTTON_BUY[1].onClick.AddListener(() => BuyCoin(1));
+        LIST_BUTTON_BUY[2].onClick.AddListener(() => BuyCoin(2));
+        LIST_BUTTON_BUY[3].onClick.AddListener(() => BuyCoin(3));
+
+
+    }
+
+
+
+    public void BuyCoin(int _index)
+    {
+        if (ThePlayerManager.Instance.Player_Gem >= LIST_PRICE_COIN_PACKAGE[_index])
+        {
+            ThePlayerManager.Instance.Player_Gem -= LIST_PRICE_COIN_PACKAGE[_index];
+            ThePlayerManager.Instance.Player_Coin += LIST_COIN_TO_BUY[_index];
+            TheDataStorage.Instance.SaveGem();
+
+            TheDataStorage.Instance.SaveAllDataToFile();
+            _screenShop.UpdateTextUi();
+            TheAudioManager.Instance_So.Sound_BuyItemDone();
+
+            LIST_BUTTON_BUY[_index].transform.parent.GetComponent<Animator>().Play(0);
+            TheFirebaseAnalytics.Instance.SentEvent_BuyCoin(LIST_COIN_TO_BUY[_index] + " Coins");
+        }
+        else
+        {
+            ThePopUpManager.Instance.ShowScreen_Note(ScreenNotice.NOTIEC_TYLE.NotEnoughtGem);
+        }
+    }
+
+}
