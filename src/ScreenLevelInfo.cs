@@ -189,7 +189,7 @@ public class ScreenLevelInfo : MonoBehaviour
 
     /// <summary>
     /// Hiding the briefing starts the level: camera shake, wave display, and on the first
-    /// default-map level the tutorial.
+    /// level of the first map the tutorial.
     /// </summary>
     void OnDisable()
     {
@@ -205,7 +205,7 @@ public class ScreenLevelInfo : MonoBehaviour
             TheUI_Gameplay.Instance.Show_Wave();
         }
 
-        if (ThePlayerManager.Instance.Player_CurrentLevel == 1 && ThePlayerManager.Instance.Player_MapTyle == TheMapManager.MAP_TYLE.Default_Map && TheLevel.Instance)
+        if (ThePlayerManager.Instance.Player_CurrentLevel == 1 && ThePlayerManager.Instance.Player_MapTyle == TheMapManager.MAP_TYLE.Map_1 && TheLevel.Instance)
         {
             TheLevel.Instance.ShowTutorial();
         }

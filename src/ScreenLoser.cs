@@ -23,7 +23,7 @@ public class ScreenLoser : MonoBehaviour
         TheAdsManager.Instane.Show_AdsInterstitial();
 
         // Event value has the form "<map type>/Le: <level>/Wa: <current>/<max>/<difficulty>", e.g.
-        // "Default_Map/Le: 3/Wa: 5/10/Easy".
+        // "Map_1/Le: 3/Wa: 5/10/Easy".
         string _firebaseValue = ThePlayerManager.Instance.Player_MapTyle.ToString();
         _firebaseValue = _firebaseValue + "/Le: " + ThePlayerManager.Instance.Player_CurrentLevel;
         _firebaseValue = _firebaseValue + "/Wa: " + TheLevel.Instance.m_iCurrentWave + "/" + TheLevel.Instance.m_iMaxWave;

@@ -209,7 +209,7 @@ public class TheEnemy : MonoBehaviour
 
         switch (this.m_eEnemyTyle)
         {
-            case TheTowerManager.ENEMY_TYLE.Soldier:
+            case TheTowerManager.ENEMY_TYLE.E_Soldier:
                 TheAudioManager.Instance_So.Sound_SoldierEnemyDead();
                 break;
             default:
