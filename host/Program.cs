@@ -104,7 +104,7 @@ public static class Program
 
     static void Show(TextWriter output)
     {
-        output.WriteLine("scene: " + Engine.ActiveScene);
+        output.WriteLine("scene: " + Engine.ActiveScene + ", time scale " + Time.timeScale);
         foreach (GameObject g in Everything())
         {
             string path = PathOf(g.transform);
