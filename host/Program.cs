@@ -72,7 +72,7 @@ public static class Program
     }
 
     static GameObject Find(string name, Func<GameObject, bool> filter) =>
-        Everything().Where(g => (g.name == name || PathOf(g.transform).EndsWith("/" + name)) && filter(g)).LastOrDefault();
+        Everything().Where(g => (g.name == name || PathOf(g.transform) == name || PathOf(g.transform).EndsWith("/" + name)) && filter(g)).LastOrDefault();
 
     /// <summary>Presses the active button named NAME, as the EventSystem does within a frame.</summary>
     static void Click(string name)
