@@ -16,6 +16,7 @@ public class ScreenLoser : MonoBehaviour
     {
         m_buMenu.onClick.AddListener(() => { TheSceneManager.Instance.OpenScnen_TowerUpgrade(); });
         m_buReplay.onClick.AddListener(() => { TheSceneManager.Instance.OpenScene_LevelSelection(); });
+        m_buShop.onClick.AddListener(() => { ThePopUpManager.Instance.ShowScreen_Shop(ScreenShop.SCREEN.Item); });
     }
 
     private void OnEnable()

@@ -31,6 +31,7 @@ public class ScreenVictory : MonoBehaviour
     {        
         m_buMenu.onClick.AddListener(() => TheSceneManager.Instance.OpenScene_Menu());
         m_buContinue.onClick.AddListener(() => TheSceneManager.Instance.OpenScene_LevelSelection());
+        m_buShop.onClick.AddListener(() => { ThePopUpManager.Instance.ShowScreen_Shop(ScreenShop.SCREEN.Item); });
 
     }
 
