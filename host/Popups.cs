@@ -95,25 +95,25 @@ static class Popups
         Transform t = go.transform;
         shop.Set("m_objPlayerGem", Counter("Gem", t)).Set("m_objPlayerCoin", Counter("Coin", t)).Set("m_objPlayerHeart", Counter("Heart", t));
 
-        GameObject item = Page(shop, ScreenShop.SCREEN.Item, true, false, false);
+        GameObject item = Page(shop, ScreenShop.SCREEN.Item);
         var skills = item.AddComponent<ScreenItemSkill>().Set("_screenShop", shop);
         foreach (string name in new[] { "SupperCoin", "Explosion", "Upgrade", "Freeze" })
             skills.Set("m_bu" + name, RowButton("m_bu" + name, item.transform)).Set("m_txtNumber" + name, Text("m_txtNumber" + name, item.transform));
 
-        GameObject pos = Page(shop, ScreenShop.SCREEN.TowerPos, true, false, false);
+        GameObject pos = Page(shop, ScreenShop.SCREEN.TowerPos);
         var towerPos = pos.AddComponent<ScreenShopTowerPos>().Set("_screenShop", shop)
             .Set("LIST_TEXT_NUM", Texts("m_txtPos", pos.transform, 4)).Set("LIST_BUTTON_BUY", RowButtons("m_buBuyPos", pos.transform, 4))
             .Set("LIST_NUMBER_ADD_POS", new[] { 1, 3, 5, 10 }).Set("LIST_PRICE_DOLLAR", new[] { 0.99f, 1.99f, 2.99f, 4.99f });
 
-        GameObject coin = Page(shop, ScreenShop.SCREEN.Coin, false, true, false);
+        GameObject coin = Page(shop, ScreenShop.SCREEN.Coin);
         coin.AddComponent<ScreenShopCoin>().Set("_screenShop", shop)
             .Set("LIST_TEXT_TILE", Texts("m_txtCoin", coin.transform, 4)).Set("LIST_BUTTON_BUY", RowButtons("m_buBuyCoin", coin.transform, 4));
 
-        GameObject heart = Page(shop, ScreenShop.SCREEN.Heart, false, false, true);
+        GameObject heart = Page(shop, ScreenShop.SCREEN.Heart);
         heart.AddComponent<ScreenShopHeart>().Set("_screenShop", shop)
             .Set("LIST_TEXT_TILE", Texts("m_txtHeart", heart.transform, 4)).Set("LIST_BUTTON_BUY", RowButtons("m_buBuyHeart", heart.transform, 4));
 
-        GameObject gem = Page(shop, ScreenShop.SCREEN.Gem, true, false, false);
+        GameObject gem = Page(shop, ScreenShop.SCREEN.Gem);
         var gems = gem.AddComponent<ScreenShopGem>().Set("_screenShop", shop)
             .Set("LIST_TEXT_TILE", Texts("m_txtGem", gem.transform, 4)).Set("LIST_BUTTON_BUY", RowButtons("m_buBuyGem", gem.transform, 4))
             .Set("LIST_GEM_TO_BUY", new[] { 20, 60, 150, 400 }).Set("LIST_PRICE_DOLLAR", new[] { 0.99f, 2.99f, 5.99f, 12.99f });
@@ -132,7 +132,8 @@ static class Popups
         return go;
     }
 
-    static GameObject Page(ScreenShop shop, ScreenShop.SCREEN screen, bool gem, bool coin, bool heart)
+    /// <summary>A tab and its page; every tab keeps the three counters shown, since ScreenShop reads their labels.</summary>
+    static GameObject Page(ScreenShop shop, ScreenShop.SCREEN screen)
     {
         GameObject page = Go("Page_" + screen, shop.transform, false);
         shop.LIST_SHOP.Add(new ScreenShop.CONFIG_SHOP
@@ -140,9 +141,9 @@ static class Popups
             _screen = screen,
             _buttonShop = Button("m_buTab" + screen, shop.transform, screen.ToString().ToUpper()),
             _trackShop = page,
-            _bShowGem = gem,
-            _bShowCoin = coin,
-            _bShowHeart = heart,
+            _bShowGem = true,
+            _bShowCoin = true,
+            _bShowHeart = true,
         });
         return page;
     }
