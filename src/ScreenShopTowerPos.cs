@@ -24,6 +24,8 @@ public class ScreenShopTowerPos : MonoBehaviour
     public void ButtonBuyPos(int _index)
     {
         GameConfig.max_tower_in_gameplay += LIST_NUMBER_ADD_POS[_index];
+        TheDataStorage.Instance.SaveMaxTowerOnWar();
+        TheDataStorage.Instance.SaveAllDataToFile();
         UpdateTextUI();
         _screenShop.UpdateTextUi();
         TheAudioManager.Instance_So.Sound_BuyItemDone();

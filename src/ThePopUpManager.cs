@@ -116,6 +116,8 @@ public class ThePopUpManager : MonoBehaviour
 
         Screen_Shop.transform.SetAsLastSibling();
         Screen_Shop.GetComponent<ScreenShop>().m_eOpenScreen = _eScreen;
+        // An open shop is turned off first, so its OnEnable switches to the asked tab.
+        Screen_Shop.SetActive(false);
         Screen_Shop.SetActive(true);
     }
     public void ShowScreen_Note(ScreenNotice.NOTIEC_TYLE _eNoteTyle)

@@ -27,7 +27,7 @@ public static class Game
     public static string Label(string output, string name)
     {
         string show = output.Substring(output.LastIndexOf("scene: "));
-        string line = show.Split('\n').LastOrDefault(l => l.StartsWith("text ") && l.Contains("/" + name + ": "));
+        string line = show.Split('\n').LastOrDefault(l => l.StartsWith("text ") && l.Replace("text ", "text /").Contains("/" + name + ": "));
         return line?.Substring(line.IndexOf(": ") + 2).TrimEnd('\r');
     }
 }
