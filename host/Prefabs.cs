@@ -94,11 +94,11 @@ static class Prefabs
 
     // ------------------------------------------------------------------ towers
 
-    /// <summary>base damage, reload (s) and range of each type at level 1; each level adds 30% damage and takes 5% off the reload.</summary>
+    /// <summary>Base damage (slow seconds for the freeze tower, coins for the gold miner), reload (s) and range of each type at level 1; each level adds 30% damage and takes 5% off the reload.</summary>
     static readonly float[,] TowerStats =
     {
-        { 10, 0.8f, 2.5f }, { 25, 1.5f, 2.5f }, { 15, 1.0f, 2.5f }, { 30, 1.2f, 3f }, { 40, 2.0f, 3f },
-        { 6, 0.4f, 2f }, { 8, 0.3f, 2.5f }, { 2, 1.5f, 2f }, { 5, 3.0f, 1f },
+        { 100, 0.8f, 2.5f }, { 250, 1.5f, 2.5f }, { 150, 1.0f, 2.5f }, { 300, 1.2f, 3f }, { 400, 2.0f, 3f },
+        { 60, 0.4f, 2f }, { 80, 0.3f, 2.5f }, { 2, 1.5f, 2f }, { 5, 3.0f, 1f },
     };
 
     static GameObject Tower(TheTowerManager.TOWER_TYLE tyle)
@@ -173,7 +173,7 @@ static class Prefabs
         enemy.m_bIsEffSmock = group != TheTowerManager.ENEMY_GROUP.Soldier;
         enemy.m_fSpeed = group == TheTowerManager.ENEMY_GROUP.Fly ? 1.5f : group == TheTowerManager.ENEMY_GROUP.Tank ? 0.9f : 1.2f;
         enemy.m_iGiftCoin = group == TheTowerManager.ENEMY_GROUP.Soldier ? 5 : 8;
-        enemy.m_iBaseHeart = group == TheTowerManager.ENEMY_GROUP.Soldier ? 20 : group == TheTowerManager.ENEMY_GROUP.Tank ? 40 : 30;
+        enemy.m_iBaseHeart = group == TheTowerManager.ENEMY_GROUP.Soldier ? 200 : group == TheTowerManager.ENEMY_GROUP.Tank ? 400 : 300;
         enemy.m_tranHeartBar = Go("HeartBar", go.transform).transform;
         enemy.m_tranShadow = Go("Shadow", go.transform).transform;
         enemy.m_objEffFreeze = Go("EffFreeze", go.transform, false);

@@ -110,6 +110,7 @@ public static class Program
             string path = PathOf(g.transform);
             if (g.GetComponent<Text>() is Text text) output.WriteLine("text " + path + ": " + text.text);
             if (g.GetComponent<TextMesh>() is TextMesh mesh) output.WriteLine("textmesh " + path + ": " + mesh.text);
+            if (g.GetComponent<Image>() is Image image && image.sprite != null && image.color.a > 0) output.WriteLine("image " + path + ": " + image.sprite.name);
             if (g.GetComponent<Button>() is Button button)
                 output.WriteLine("button " + path + (button.image != null && button.image.color != Color.white ? " (grey)" : ""));
             if (g.GetComponent<Collider2D>() is Collider2D col && !col.isTrigger)

@@ -85,7 +85,6 @@ public class TheGroupTowerManager : MonoBehaviour
             GameConfig.ShowText(TheUI_Gameplay.Instance.m_txtPlayerCoin, ThePlayerManager.Instance.Player_Coin.ToString());
             GameObject l_objTower = Instantiate(l_objTowerPrefabs, m_vTowerPos, Quaternion.identity);
             l_objTower.GetComponent<TheTower>().INDEX_TOWER_IN_LIST_MANAGER = _index;
-            l_objTower.GetComponent<TheTower>().Tower_Init();
 
 
             var l_objMyTower = new TheTower();
@@ -125,6 +124,8 @@ public class TheGroupTowerManager : MonoBehaviour
                     }
                 }
             }
+            // Init copies the level's damage and reload into the tower, so it runs after the upgrades.
+            l_objTower.GetComponent<TheTower>().Tower_Init();
             TheAudioManager.Instance_So.Sound_BuildTower();
             TheLevel.Instance.m_iCountTower += 1;
             TheUI_Gameplay.Instance.Show_CountTower();

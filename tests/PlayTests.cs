@@ -114,7 +114,7 @@ public class PlayTests
         string[] shows = output.Split("> show");
         Assert.Equal("SOLDIER", Game.Label(shows[1], "m_txtTowerName"));
         Assert.Equal("LEVEL 1", Game.Label(shows[1], "m_txtTowerLevel"));
-        Assert.Equal("DAMAGE     10  (+3)", Game.Label(shows[1], "m_txtTowerContentDamage"));
+        Assert.Equal("DAMAGE     100  (+30)", Game.Label(shows[1], "m_txtTowerContentDamage"));
         Assert.Equal("RANGE     2.5", Game.Label(shows[1], "m_txtTowerContentRange"));
         Assert.StartsWith("RELOAD TIME     0.8  (-0.04", Game.Label(shows[1], "m_txtTowerContentReloadTime"));
         Assert.Equal("SELL: 11 $", Game.Label(shows[1], "m_buSell/Text"));
