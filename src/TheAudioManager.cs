@@ -182,6 +182,8 @@ public class TheAudioManager : MonoBehaviour
                     // When an instance of this type already exists, the existing one is destroyed
                     // here, not the newcomer.
                     Destroy(Instance_Mu.gameObject);
+                    Instance_Mu = this;
+                    SetMute(PlayerPrefs.GetString("music").Equals("off"));
                 }
                 break;
             case AUDIO_TYLE.Sound:
@@ -202,6 +204,8 @@ public class TheAudioManager : MonoBehaviour
                 else
                 {
                     Destroy(Instance_So.gameObject);
+                    Instance_So = this;
+                    SetMute(PlayerPrefs.GetString("sound").Equals("off"));
                 }
                 break;
         }
@@ -215,10 +219,10 @@ public class TheAudioManager : MonoBehaviour
         switch (AudioTyle)
         {
             case AUDIO_TYLE.Music:
-                Instance_Mu = null;
+                if (Instance_Mu == this) Instance_Mu = null;
                 break;
             case AUDIO_TYLE.Sound:
-                Instance_So = null;
+                if (Instance_So == this) Instance_So = null;
                 break;
         }
     }

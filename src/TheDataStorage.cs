@@ -24,12 +24,13 @@ public class TheDataStorage : MonoBehaviour {
         } else {
 
             DontDestroyOnLoad (gameObject);
+            Instance = this;
         }
     }
 
     void OnDisable () {
 
-        Instance = null;
+        if (Instance == this) Instance = null;
     }
 
     /// <summary>

@@ -22,7 +22,7 @@ public class TheEventManager : MonoBehaviour {
 
     void OnDisable () {
 
-        Instance = null;
+        if (Instance == this) Instance = null;
     }
 
     #region SHOP DELEGATE

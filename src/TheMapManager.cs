@@ -43,6 +43,7 @@ public class TheMapManager : MonoBehaviour {
             Instance = this;
         } else {
             Destroy (Instance.gameObject);
+            Instance = this;
         }
         DontDestroyOnLoad (gameObject);
         // Map_Unlocked is cleared for map 0 and for any later map whose first star is nonzero.
@@ -73,7 +74,7 @@ public class TheMapManager : MonoBehaviour {
 
     void OnDisable () {
 
-        Instance = null;
+        if (Instance == this) Instance = null;
     }
 
     /// <summary>

@@ -26,13 +26,14 @@ public class ThePlayerManager : MonoBehaviour {
             Instance = this;
         } else {
             Destroy (Instance.gameObject);
+            Instance = this;
         }
         DontDestroyOnLoad (gameObject);
     }
 
     void OnDisable () {
 
-        Instance = null;
+        if (Instance == this) Instance = null;
     }
 
     /// <summary>

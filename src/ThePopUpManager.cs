@@ -34,6 +34,7 @@ public class ThePopUpManager : MonoBehaviour
             // A second manager destroys the existing instance's object rather than itself, so the
             // newest copy becomes the one kept alive.
             Destroy(Instance.gameObject);
+            Instance = this;
         }
 
         // The parent is kept across scenes, so this object must sit under a parent transform or
@@ -44,8 +45,9 @@ public class ThePopUpManager : MonoBehaviour
 
     void OnDisable()
     {
-        // Clearing the reference on disable lets the next manager's Awake take over as Instance.
-        Instance = null;
+        // Only the registered manager clears the reference, so an older copy destroyed after a newer
+        // one took over leaves the newer one registered.
+        if (Instance == this) Instance = null;
     }
 
     #region " HELPER FUNCTION "

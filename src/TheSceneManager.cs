@@ -21,6 +21,7 @@ public class TheSceneManager : MonoBehaviour {
 		else
 		{
 			Destroy (Instance.gameObject);
+			Instance = this;
 		}
 
 		// Kept across loads so the loading coroutine keeps running after the old scene is
@@ -30,7 +31,7 @@ public class TheSceneManager : MonoBehaviour {
 
 	void OnDisable ()
 	{
-		Instance = null;
+		if (Instance == this) Instance = null;
 	}
 
 	public void OpenScene_Slash()

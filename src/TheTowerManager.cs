@@ -127,6 +127,7 @@ public class TheTowerManager : MonoBehaviour {
 			Instance = this;
 		} else {
 			Destroy(Instance.gameObject);
+			Instance = this;
 		}
 		DontDestroyOnLoad (this);
 	}
@@ -180,9 +181,10 @@ public class TheTowerManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Clears the static reference so callers that test Instance see it as gone.
+	/// Clears the static reference while it is still this copy, so callers that test Instance see it
+	/// as gone and a newer copy that took over stays registered.
 	/// </summary>
 	void OnDisable () {
-		Instance = null;
+		if (Instance == this) Instance = null;
 	}
 }
