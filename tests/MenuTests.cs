@@ -59,6 +59,18 @@ public class MenuTests
     }
 
     [Fact]
+    public void ReplayFromTheGameplaySettingsRestartsTheLevel()
+    {
+        string output = Game.Run(Game.NewData(), PlayTests.Playing + "wait 5\nclick UI/m_buSetting\nshow\nclick m_buReplay\nwait 3\nshow\n");
+        string[] shows = output.Split("> show");
+        Assert.Contains("button PopupCanvas(Clone)/Popups/Screen_Setting/m_buReplay\n", shows[1]);
+        Assert.Contains("time scale 0", shows[1]);
+        Assert.Contains("[analytics] start_game level=Map_1|Le1", shows[1]);
+        Assert.EndsWith("WAVE: 0/5             Easy", Game.Label(shows[2], "m_txtMapNameAndLevel"));
+        Assert.Equal("Level - 1", Game.Label(shows[2], "Screen_LevelInfo/m_txtLevel"));
+    }
+
+    [Fact]
     public void J5_PublishedRemoteConfigValuesReachTheGame()
     {
         string config = Path.Combine(Game.NewData(), "remote.json");
