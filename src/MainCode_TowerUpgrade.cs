@@ -46,14 +46,12 @@ public class MainCode_TowerUpgrade : MonoBehaviour
 
     void Awake()
     {
-        if (Instance == null)
-        {
-            Instance = this;
-        }
-        else
+        // The newest screen takes over, as with the managers.
+        if (Instance != null && Instance != this)
         {
             Destroy(Instance.gameObject);
         }
+        Instance = this;
     }
 
     void Start()
@@ -210,6 +208,9 @@ public class MainCode_TowerUpgrade : MonoBehaviour
     void OnDisable()
     {
         TheEventManager.OnCloseShopPopup -= UpdateTextGem;
-        Instance = null;
+        if (Instance == this)
+        {
+            Instance = null;
+        }
     }
 }

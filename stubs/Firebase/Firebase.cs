@@ -39,8 +39,6 @@ namespace Firebase.RemoteConfig
         internal ConfigValue(string value) { m_value = value ?? ""; }
         public string StringValue => m_value ?? "";
         public double DoubleValue => double.TryParse(m_value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double d) ? d : 0;
-        public long LongValue => (long)DoubleValue;
-        public bool BooleanValue => m_value == "true" || m_value == "1";
     }
 
     public static class FirebaseRemoteConfig

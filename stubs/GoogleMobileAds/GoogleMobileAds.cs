@@ -30,7 +30,6 @@ namespace GoogleMobileAds.Api
         readonly string m_id;
         bool m_loaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public event EventHandler<EventArgs> OnAdClosed;
         public InterstitialAd(string adUnitId) { m_id = adUnitId; }
         public void LoadAd(AdRequest request) => m_loaded = true;
         public bool IsLoaded() => m_loaded;
@@ -39,7 +38,6 @@ namespace GoogleMobileAds.Api
             if (!m_loaded) return;
             m_loaded = false;
             UnityEngine.Engine.Out.WriteLine("[ads] interstitial shown: " + m_id);
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }
 

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: Object, GameObject, Component, MonoBehaviour and Transform,
 // with Unity's null semantics, hierarchy and activation. The lifecycle itself runs in Engine.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -14,7 +13,6 @@ namespace UnityEngine
 
         public virtual string name { get => m_name; set => m_name = value; }
         internal virtual bool Alive => !m_destroyed;
-        public int GetInstanceID() => m_id;
 
         public static implicit operator bool(Object o) => !ReferenceEquals(o, null) && o.Alive;
         public static bool operator ==(Object a, Object b)
@@ -59,7 +57,6 @@ namespace UnityEngine
         public bool activeSelf => m_activeSelf;
         public bool activeInHierarchy => m_activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         public void SetActive(bool value) => Engine.SetActive(this, value);
-        public bool CompareTag(string t) => tag == t;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type) => Engine.AddComponent(this, type);
@@ -109,7 +106,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) => m_go.GetComponent(type);
         public T[] GetComponents<T>() => m_go.GetComponents<T>();
         public T GetComponentInChildren<T>() => m_go.GetComponentInChildren<T>();
-        public bool CompareTag(string t) => m_go.tag == t;
     }
 
     public class Behaviour : Component
@@ -124,7 +120,7 @@ namespace UnityEngine
         [NonSerialized] internal List<Coroutine> m_routines = new List<Coroutine>();
         [NonSerialized] internal List<Engine.InvokeEntry> m_invokes = new List<Engine.InvokeEntry>();
 
-        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public Coroutine StartCoroutine(System.Collections.IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void StopAllCoroutines() { foreach (Coroutine c in m_routines) c.m_done = true; m_routines.Clear(); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             m_invokes.Add(new Engine.InvokeEntry { method = methodName, next = Time.time + time, rate = repeatRate });
@@ -132,7 +128,7 @@ namespace UnityEngine
         public static void print(object message) => Debug.Log(message);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform m_parent;
         internal readonly List<Transform> m_children = new List<Transform>();
@@ -148,12 +144,9 @@ namespace UnityEngine
             m_parent = p;
             p?.m_children.Add(this);
         }
-        public Transform root => m_parent == null ? this : m_parent.root;
         public int childCount => m_children.Count;
         public Transform GetChild(int index) => m_children[index];
         public void SetAsLastSibling() { if (m_parent != null) { m_parent.m_children.Remove(this); m_parent.m_children.Add(this); } }
-        public IEnumerator GetEnumerator() => new List<Transform>(m_children).GetEnumerator();
-        public Transform Find(string n) { foreach (Transform c in m_children) if (c.name == n) return c; return null; }
 
         public Vector3 localPosition { get => m_localPosition; set => m_localPosition = value; }
         public Quaternion localRotation { get => m_localRotation; set => m_localRotation = value; }

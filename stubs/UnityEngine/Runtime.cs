@@ -87,7 +87,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Transform transform => collider ? collider.transform : null;
         public static implicit operator bool(RaycastHit2D h) => h.collider;
     }
 
@@ -153,7 +152,6 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length = 1f;
         public static AudioClip Create(string name) => new AudioClip { name = name };
     }
 
@@ -214,7 +212,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly Stack<System.Collections.IEnumerator> m_stack = new Stack<System.Collections.IEnumerator>();
-        internal MonoBehaviour m_owner;
         internal object m_wait;
         internal float m_until;
         internal int m_startFrame;
@@ -223,7 +220,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get; internal set; }
     }
 }
 
