@@ -1,5 +1,6 @@
 // Host: the popup canvas prefab: a canvas root whose child object holds ThePopUpManager, with
-// the thirteen popups as that object's children, all inactive as the scene keeps them.
+// the thirteen popups as that object's children, all inactive as the scene keeps them and each
+// covering the whole screen.
 using UnityEngine;
 using UnityEngine.UI;
 using static Build;
@@ -26,6 +27,7 @@ static class Popups
         manager.Screen_About = Ui<ScreenAbouts>("Screen_About", p, false).gameObject;
         manager.Screen_LevelInfo = LevelInfo(p);
         manager.Screen_Rate = Ui<ScreenRate>("Screen_Rate", p, false).gameObject;
+        for (int i = 0; i < p.childCount; i++) p.GetChild(i).gameObject.AddComponent<CoverScreen>();
         return canvas;
     }
 

@@ -74,11 +74,17 @@ public static class Program
     static GameObject Find(string name, Func<GameObject, bool> filter) =>
         Everything().Where(g => (g.name == name || PathOf(g.transform) == name || PathOf(g.transform).EndsWith("/" + name)) && filter(g)).LastOrDefault();
 
-    /// <summary>Presses the active button named NAME, as the EventSystem does within a frame.</summary>
+    /// <summary>
+    /// Presses the active button named NAME, as the EventSystem does within a frame, unless a
+    /// covering screen drawn after it (not one it sits in) takes the touch.
+    /// </summary>
     static void Click(string name)
     {
         GameObject go = Find(name, g => g.GetComponent<Button>() is Button b && b.interactable);
         if (go == null) { Engine.Out.WriteLine("no active button " + name); return; }
+        List<GameObject> drawn = Everything().ToList();
+        GameObject cover = drawn.Skip(drawn.IndexOf(go) + 1).LastOrDefault(g => g.GetComponent<CoverScreen>() != null);
+        if (cover != null) { Engine.Out.WriteLine("button " + name + " is covered by " + PathOf(cover.transform)); return; }
         Engine.Step(() => go.GetComponent<Button>().onClick.Invoke());
     }
 

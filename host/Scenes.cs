@@ -51,8 +51,10 @@ static class Scenes
             select.ARRAY_DOTS[m] = Image("Dot_" + (m + 1), t).gameObject;
         }
         select.SCREEN_UNLOCK = Go("SCREEN_UNLOCK", t, false);
+        select.SCREEN_UNLOCK.AddComponent<CoverScreen>();
         Text("Locked", select.SCREEN_UNLOCK.transform, "LOCKED");
         select.SCREEN_COMMINGSOON = Go("SCREEN_COMMINGSOON", t, false);
+        select.SCREEN_COMMINGSOON.AddComponent<CoverScreen>();
         Text("ComingSoon", select.SCREEN_COMMINGSOON.transform, "COMING SOON");
         Fill(select);
     }

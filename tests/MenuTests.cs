@@ -8,7 +8,7 @@ public class MenuTests
     public void J2_MenuLinksAndBothMailsOpenTheirAddresses()
     {
         string output = Game.Run(Game.NewData(), Menu + "click m_buHome\nclick m_buLike\nclick m_buMore\nclick m_buFacabook\nclick m_buEmail\n"
-            + "click m_buPlay\nwait 3\nclick m_buEmailReport\n");
+            + "click m_buPlay\nwait 3\nclick m_buCheckOut\nclick m_buEmailReport\n");
         string[] urls = output.Split('\n').Where(l => l.StartsWith("OpenURL: ")).Select(l => l.Substring(9).TrimEnd('\r')).ToArray();
         Assert.Equal(6, urls.Length);
         Assert.Equal("https://play.google.com/store/apps/developer?id=Example+Studio", urls[0]);
@@ -51,7 +51,7 @@ public class MenuTests
         Assert.Contains("time scale 1", shows[3]);
         Assert.DoesNotContain("Screen_Setting", shows[3]);
 
-        string again = Game.Run(data, Menu + "click m_buSetting\nshow\nclick m_buLevelSelection\nwait 2\nclick m_buSetting\nclick m_buShopItems\nshow\n");
+        string again = Game.Run(data, Menu + "click m_buSetting\nshow\nclick m_buLevelSelection\nwait 2\nclick m_buCheckOut\nclick m_buSetting\nclick m_buShopItems\nshow\n");
         Assert.Contains("TheAudioManager_Music(Clone): muted", again);
         Assert.Equal("MUSIC OFF", Game.Label(again.Split("> show")[1], "m_buMusic/Text"));
         Assert.Contains("scene: LEVELSELECTION", again);

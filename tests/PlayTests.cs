@@ -133,7 +133,7 @@ public class PlayTests
     [Fact]
     public void UpgradeShortOfCoinsShowsTheNotice()
     {
-        string output = Play(Build("-3.5 1", "RocketLaucher") + Build("0 0.5", "Soldier") + "tap 0 0.5\nwait 0.2\nclick m_buLevelUp\nclick m_buLevelUp\nclick m_buLevelUp\nclick m_buLevelUp\nshow\n");
+        string output = Play(Build("-3.5 1", "RocketLaucher") + Build("0 0.5", "Soldier") + "tap 0 0.5\nwait 0.2\nclick m_buLevelUp\nclick m_buLevelUp\nclick m_buLevelUp\nshow\n");
         Assert.Equal("Not enought Coins. Do you wan't more?", Game.Label(output, "m_txtNoteContent"));
     }
 

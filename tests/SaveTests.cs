@@ -5,9 +5,10 @@ public class SaveTests
     const string Config = "{\"max_wave_of_map1_level_1\": 1, \"list_price_gem_extral_damage_0\": 5}";
     // Earn a star and 3 gems, watch an ad for 5 more, buy a charge (8), set Normal, buy Soldier DAMAGE Level1 (5).
     const string Progress = PlayTests.Playing + "wait 80\nclick m_buContinue\nwait 3\nclick m_buGetFreeGem\nclick Screen_Note/m_buEnter\nclick m_buGetnow\n"
-        + "click m_buShopItems\nclick m_buFreeze\nclick Screen_Shop/m_buBack\nclick Level_1\nwait 3\nclick m_buDiffcult\nclick m_buFight\nwait 3\n"
+        + "click m_buShopItems\nclick m_buFreeze\nclick Screen_Shop/m_buBack\nclick Level_1\nwait 3\nclick m_buDiffcult\nclick m_buFight\nwait 3\nclick m_buDone\n"
         + "click UI/m_buSetting\nclick m_buLevelSelection\nwait 3\nclick m_buTowerUpgrade\nwait 2\nclick Damage_Level1\nclick m_iBuy\nclick TowerUpgrade/m_buBack\nwait 3\n";
-    const string Check = "click m_buShop\nshow\nclick Screen_Shop/m_buBack\nclick m_buPlay\nwait 3\nshow\nclick m_buTowerUpgrade\nwait 2\nshow\nclick m_buBack\nwait 3\nclick Level_1\nwait 3\nshow\n";
+    const string Check = "click m_buShop\nshow\nclick Screen_Shop/m_buBack\nclick m_buPlay\nwait 3\nclick m_buCheckOut\nshow\nclick m_buTowerUpgrade\nwait 2\nshow\n"
+        + "click m_buBack\nwait 3\nclick m_buCheckOut\nclick Level_1\nwait 3\nshow\n";
 
     static string Run(string data, string commands) => Game.Run(data, commands, null, "--remote-config", PlayTests.Config(Config));
 

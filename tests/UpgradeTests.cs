@@ -25,7 +25,7 @@ public class UpgradeTests
         Assert.Equal("SLOW TIME +2%", Game.Label(shows[3], "m_txtContentProperties"));
         Assert.Contains("scene: LEVELSELECTION", shows[4]);
 
-        string again = Game.Run(data, Upgrade + "show\n" + "click m_buBack\nwait 2\nclick Level_1\nwait 3\nclick m_buFight\nwait 3\nclick m_buDone\ntap -3.5 1\nwait 0.2\nclick Buy_Tower_Soldier\ntap -3.5 1\nwait 0.2\nshow\n");
+        string again = Game.Run(data, Upgrade + "show\n" + "click m_buBack\nwait 2\nclick m_buCheckOut\nclick Level_1\nwait 3\nclick m_buFight\nwait 3\nclick m_buDone\ntap -3.5 1\nwait 0.2\nclick Buy_Tower_Soldier\ntap -3.5 1\nwait 0.2\nshow\n");
         string[] later = again.Split("> show");
         Assert.Contains("image TowerUpgrade/Damage_Level1/Status: m_spTick", later[1]);
         Assert.Equal("DAMAGE     102  (+30)", Game.Label(later[2], "m_txtTowerContentDamage"));
