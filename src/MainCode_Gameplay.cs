@@ -57,6 +57,8 @@ public class MainCode_Gameplay : MonoBehaviour
     void OnDisable()
     {
         Instance = null;
+        // The x5 boost ends with the gameplay scene, even inside its 10 seconds.
+        m_iParameterSupperCoin = 1;
     }
 
     void Start()

@@ -236,12 +236,13 @@ public class MainCode_LevelSelection : MonoBehaviour
     {
         int _length = TheMapManager.Instance.LIST_MAP_IN_GAME.Count;
 
-        // When the last map is completed, no map is chosen and m_iIndexMap keeps its inspector
-        // value.
+        // When the last map is completed, no new map is chosen and the map at m_iIndexMap, its
+        // inspector value, is shown.
         if (TheMapManager.Instance.LIST_MAP_IN_GAME[_length - 1].Map_Completed)
         {
             //End Game
             Debug.Log("HET GAME");
+            ShowMap(m_iIndexMap);
             return;
         }
 

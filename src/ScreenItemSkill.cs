@@ -34,9 +34,10 @@ public class ScreenItemSkill : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Counts are written to disk only when the screen closes, not on each purchase.
+	/// Counts and gems are written to disk only when the screen closes, not on each purchase.
 	/// </summary>
 	void OnDisable () {
+		TheDataStorage.Instance.SaveGem ();
 		TheDataStorage.Instance.SaveSkill ();
 		TheDataStorage.Instance.SaveAllDataToFile ();
 	}

@@ -35,15 +35,6 @@ public class ScreenVictory : MonoBehaviour
 
     }
 
-    void OnDisable()
-    {
-        if (TheDataStorage.Instance)
-        {
-            TheDataStorage.Instance.SaveStarMap();
-            TheDataStorage.Instance.SaveGem();
-            TheDataStorage.Instance.SaveAllDataToFile();
-        }
-    }
     private void HideGameobject()
     {
         for (int i = 0; i < LIST_GAMEOJECT.Count; i++)
@@ -71,6 +62,9 @@ public class ScreenVictory : MonoBehaviour
         TheMapManager.Instance.LIST_MAP_IN_GAME[_tile].LIST_STAR[ThePlayerManager.Instance.Player_CurrentLevel - 1] = m_iStar;
 
         ThePlayerManager.Instance.Player_Gem += m_iBonusGem;
+        TheDataStorage.Instance.SaveStarMap();
+        TheDataStorage.Instance.SaveGem();
+        TheDataStorage.Instance.SaveAllDataToFile();
         m_txtBonusGems.text = "+" + m_iBonusGem + " Gems";
         m_txtCountSolider.text        = ":   " + TheLevel.Instance.m_iCountSoldier;
         m_txtCountTank.text               = ":   " + TheLevel.Instance.m_iCountTank;

@@ -53,8 +53,9 @@ public class ThePoolForRocket : MonoBehaviour {
 
 				TheAudioManager.Instance_So.Sound_RocketExplosion ();
 
-				// Damage is applied only if the enemy still exists.
-				if (m_tranEnemy)
+				// Damage is applied only if the enemy is still active; a pooled enemy that died while
+				// the rockets flew is only deactivated.
+				if (m_tranEnemy && m_tranEnemy.gameObject.activeInHierarchy)
 					m_tranEnemy.GetComponent<TheEnemy> ().Enemy_HitButtlet (m_iDamage);
 			}
 		}

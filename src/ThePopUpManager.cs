@@ -125,6 +125,9 @@ public class ThePopUpManager : MonoBehaviour
     public void ShowScreen_Note(ScreenNotice.NOTIEC_TYLE _eNoteTyle)
     {
         TheAudioManager.Instance_So.Sound_ClickButton();
+        // An open notice is turned off first, so its OnEnable refills the text. Its OnDisable hands
+        // the time scale back, so this comes before the time scale is saved.
+        Screen_Note.SetActive(false);
         if (m_iCurrentTimeScale == 0)
         {
             m_iCurrentTimeScale = Time.timeScale;

@@ -31,7 +31,7 @@ public class TheTowerProperties : MonoBehaviour {
 	TheTower m_theTower;
 
 	/// <summary>
-	/// Set by either button so that the next SetTheTower call recalculates the prices for the
+	/// Set by a successful upgrade so that the next SetTheTower call recalculates the prices for the
 	/// tower's level.
 	/// </summary>
 	private bool m_bControlUpgradeAndSell;
@@ -53,7 +53,7 @@ public class TheTowerProperties : MonoBehaviour {
 		
 	public void SetTheTower (TheTower _theTower) {
 		m_theTower = _theTower;
-		// Only runs after a button press, so reopening the popup on the same tower does not scale
+		// Only runs after an upgrade, so reopening the popup on the same tower does not scale
 		// its prices again.
 		if (m_bControlUpgradeAndSell) { // neu bam button upgrade thi cho chay
 			m_theTower.SetTowerUpgradePrice (GameConfig.CalUpgradePrice (m_theTower.GetTowerUpgradePrice (), (int)m_theTower.m_eTowerLevel));
@@ -135,8 +135,6 @@ public class TheTowerProperties : MonoBehaviour {
 	/// only at the end of the frame.
 	/// </summary>
 	void Button_Sell() {
-		m_bControlUpgradeAndSell = true;
-
 		TheAudioManager.Instance_So.Sound_SellTower ();
 		Destroy (m_theTower.gameObject);
 		ThePlayerManager.Instance.Player_Coin += m_theTower.GetTowerSellPrice();
@@ -146,9 +144,7 @@ public class TheTowerProperties : MonoBehaviour {
 	}
 	
 	void Button_LevelUp() {
-		m_bControlUpgradeAndSell = true;
-
-		// At Level_7 a press only sets the recalculation flag and changes nothing else.
+		// At Level_7 a press changes nothing.
 		if (m_theTower.m_eTowerLevel != TheTowerManager.TOWER_LEVEL.Level_7) {
 			if (ThePlayerManager.Instance.Player_Coin >= m_theTower.GetTowerUpgradePrice()) {
 				ThePlayerManager.Instance.Player_Coin -= m_theTower.GetTowerUpgradePrice ();
@@ -161,6 +157,7 @@ public class TheTowerProperties : MonoBehaviour {
 				// Turning the effect off and on again restarts it even when it is already active.
 				m_theTower.m_objEffLevelUp.SetActive (false);
 				m_theTower.m_objEffLevelUp.SetActive (true);
+				m_bControlUpgradeAndSell = true;
 				SetTheTower (m_theTower);
 			} else {
 				ThePopUpManager.Instance.ShowScreen_Note (ScreenNotice.NOTIEC_TYLE.NotEnoughtCoin);

@@ -29,6 +29,23 @@ public class LevelTests
     }
 
     [Fact]
+    public void OnceEveryMapIsWonLevelSelectionShowsAMapAndItsLevelsStart()
+    {
+        string config = "{" + string.Join(", ", Enumerable.Range(0, 50).Select(i => "\"max_wave_of_map" + (i / 10 + 1) + "_level_" + (i % 10 + 1) + "\": 1")) + "}";
+        string commands = LevelSelection;
+        for (int i = 0; i < 50; i++)
+            commands += (i % 10 == 0 ? "click m_buCheckOut\n" : "") + "click Level_" + (i % 10 + 1) + "\nwait 3\nclick m_buFight\nwait 3\n" + (i == 0 ? "click m_buDone\n" : "")
+                + "click m_buPauseOrPlay\nhover m_buFaster\nwait 50\n" + (i == 2 ? "click m_buNeverSeeAgain\n" : "") + "click m_buContinue\nwait 3\n";
+        string data = Game.NewData();
+        Game.Run(data, commands, null, "--remote-config", PlayTests.Config(config));
+        string[] shows = Game.Run(data, LevelSelection + "show\nclick Level_1\nwait 3\nshow\n").Split("> show");
+        Assert.Equal("Map 1", Game.Label(shows[1], "m_txtNameMap"));
+        Assert.Equal("10/40", Game.Label(shows[1], "m_txtTotalStar"));
+        Assert.DoesNotContain("Map_2/Levels", shows[1]);
+        Assert.Equal("Map 1", Game.Label(shows[2], "Screen_LevelInfo/m_txtNameMap"));
+    }
+
+    [Fact]
     public void J6_BackAndTowerUpgradeLeaveLevelSelection()
     {
         string output = Game.Run(Game.NewData(), LevelSelection + "click m_buCheckOut\nclick m_buTowerUpgrade\nwait 2\nshow\nclick TowerUpgrade/m_buBack\nwait 2\nclick m_buCheckOut\nclick LevelSelection/m_buBack\nwait 2\nshow\n");

@@ -98,6 +98,14 @@ public class PlayTests
     }
 
     [Fact]
+    public void RocketsSpareAnEnemyThatDiedWhileTheyFlew()
+    {
+        string towers = Build("-3.5 1", "RocketLaucher") + Build("-3.5 -2.5", "RocketLaucher") + Build("0 0.5", "RocketLaucher") + Build("0 -2.5", "RocketLaucher");
+        string output = Play(towers + "wait 77\nshow\n", "{\"max_wave_of_map1_level_1\": 1, \"heso_coin_trenmoi_wave_map1\": 200}");
+        Assert.Equal(":   8", Game.Label(output, "m_txtCountSolider"));
+    }
+
+    [Fact]
     public void PlaneOnlyTowerIgnoresGroundEnemies()
     {
         string output = Play(Build("-3.5 1", "PlaneCanon") + "wait 70\nshow\n", "{\"max_wave_of_map1_level_1\": 1, \"heso_coin_trenmoi_wave_map1\": 100}");
@@ -106,10 +114,11 @@ public class PlayTests
     }
 
     [Fact]
-    public void J11_TowerPropertiesUpgradeToMaxAndSell()
+    public void J11_TowerPropertiesUpgradeToMaxAndSellAndLeaveTheNextTowersPricesAlone()
     {
         string upgrades = string.Concat(Enumerable.Repeat("click m_buLevelUp\n", 6));
-        string output = Play(Build("-3.5 1", "Soldier") + "tap -3.5 1\nwait 0.2\nshow\nclick m_buLevelUp\nshow\n" + upgrades + "show\nclick m_buSell\nwait 0.2\nshow\n",
+        string output = Play(Build("-3.5 1", "Soldier") + "tap -3.5 1\nwait 0.2\nshow\nclick m_buLevelUp\nshow\n" + upgrades + "show\nclick m_buSell\nwait 0.2\nshow\n"
+            + Build("0 0.5", "Fire") + "tap 0 0.5\nwait 0.2\nshow\n",
             "{\"heso_coin_trenmoi_wave_map1\": 200}");
         string[] shows = output.Split("> show");
         Assert.Equal("SOLDIER", Game.Label(shows[1], "m_txtTowerName"));
@@ -128,6 +137,8 @@ public class PlayTests
         Assert.Equal(beforeSell + sell, int.Parse(Game.Label(shows[4], "m_txtPlayerCoin")));
         Assert.DoesNotContain("Tower_Soldier(Clone)", shows[4]);
         Assert.Equal("0/25", Game.Label(shows[4], "m_txtCountTower"));
+        Assert.Equal("SELL: 11 $", Game.Label(shows[5], "m_buSell/Text"));
+        Assert.Equal("UPGRADE: 7 $", Game.Label(shows[5], "m_buLevelUp/Text"));
     }
 
     [Fact]
@@ -138,11 +149,11 @@ public class PlayTests
     }
 
     [Fact]
-    public void J13_VictoryShowsTheResultSavesStarsAndGemsAndOpensTheNextLevel()
+    public void J13_VictoryShowsTheResultSavesStarsAndGemsAtOnceAndOpensTheNextLevel()
     {
         string config = Config("{\"max_wave_of_map1_level_1\": 1}");
         string data = Game.NewData();
-        string output = Game.Run(data, Playing + "wait 80\nshow\nclick m_buContinue\nwait 3\nshow\n", null, "--remote-config", config);
+        string output = Game.Run(data, Playing + "wait 80\nshow\nclick m_buMenu\nwait 3\nclick m_buPlay\nwait 3\nshow\n", null, "--remote-config", config);
         string[] shows = output.Split("> show");
         Assert.Contains("[analytics] victory result=Map_1/Le1/He8_20/Co20/St1/Easy", shows[0]);
         Assert.Equal(2, shows[0].Split("[ads] interstitial shown").Length - 1);

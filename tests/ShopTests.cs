@@ -11,7 +11,7 @@ public class ShopTests
     public void J15_ShopSellsChargesCoinsAndHeartsForGemsAndTheLabelsFollow()
     {
         string output = Game.Run(Game.NewData(), "wait 6\nclick m_buShop\nclick m_buTabCoin\nclick m_buWatchAds\nclick Screen_Note/m_buEnter\nclick m_buGetnow\nclick m_buFreeze\nshow\n"
-            + "click Screen_Shop/m_buBack\nshow\n" + PlayTests.Briefing.Substring(7) + "click m_buFight\nwait 3\nclick m_buDone\n"
+            + "click Screen_Shop/m_buBack\nshow\nclick m_buPlay\nwait 3\nclick m_buCheckOut\nclick LevelSelection/m_buBack\nwait 3\nshow\n" + PlayTests.Briefing.Substring(7) + "click m_buFight\nwait 3\nclick m_buDone\n"
             + "click UI/m_buAddCoin\nclick m_buBuyCoin_1\nclick m_buTabHeart\nclick m_buBuyHeart_1\nshow\nclick Screen_Note/m_buEnter\nshow\nclick Screen_Shop/m_buBack\nclick Screen_Note/m_buBack\nshow\n");
         string[] shows = output.Split("> show");
         Assert.Contains("Screen_Shop/Page_Item/m_buFreeze_Row/m_buFreeze", shows[1]);
@@ -19,24 +19,26 @@ public class ShopTests
         Assert.Equal("7", Game.Label(shows[1], "m_txtPlayerGem"));
         Assert.StartsWith("       1 ", Game.Label(shows[1], "m_txtNumberFreeze"));
         Assert.Equal("7", Game.Label(shows[2], "m_buAddGem/Text"));
-        Assert.Equal("2", Game.Label(shows[3], "m_txtPlayerGem"));
-        Assert.Equal("200", Game.Label(shows[3], "Screen_Shop/m_objPlayerCoin/m_txtPlayerCoin"));
-        Assert.Equal("20", Game.Label(shows[3], "Screen_Shop/m_objPlayerHeart/m_txtPlayerHeart"));
-        Assert.Equal("Not enought Gems. Do you wan't more?", Game.Label(shows[3], "m_txtNoteContent"));
-        Assert.Contains("Screen_Shop/Page_Gem/m_buBuyGem_1_Row/m_buBuyGem_1", shows[4]);
-        Assert.Equal("200", Game.Label(shows[5], "UI/m_txtPlayerCoin"));
-        Assert.Contains("time scale 1", shows[5]);
+        Assert.Equal("7", Game.Label(shows[3], "m_buAddGem/Text"));
+        Assert.Equal("2", Game.Label(shows[4], "m_txtPlayerGem"));
+        Assert.Equal("200", Game.Label(shows[4], "Screen_Shop/m_objPlayerCoin/m_txtPlayerCoin"));
+        Assert.Equal("20", Game.Label(shows[4], "Screen_Shop/m_objPlayerHeart/m_txtPlayerHeart"));
+        Assert.Equal("Not enought Gems. Do you wan't more?", Game.Label(shows[4], "m_txtNoteContent"));
+        Assert.Contains("Screen_Shop/Page_Gem/m_buBuyGem_1_Row/m_buBuyGem_1", shows[5]);
+        Assert.Equal("200", Game.Label(shows[6], "UI/m_txtPlayerCoin"));
+        Assert.Contains("time scale 1", shows[6]);
     }
 
     [Fact]
-    public void ShortOfGemsSpendsNothingAndTheNoticeOpensTheGemPage()
+    public void ShortOfGemsSpendsNothingTheNoticeOpensTheGemPageAndAnOpenNoticeTakesTheNextText()
     {
-        string output = Game.Run(Game.NewData(), "wait 6\nclick m_buShop\nclick m_buUpgrade\nshow\nclick Screen_Note/m_buEnter\nshow\n");
+        string output = Game.Run(Game.NewData(), "wait 6\nclick m_buShop\nclick m_buUpgrade\nshow\nclick Screen_Note/m_buEnter\nshow\nclick m_buWatchAds\nshow\n");
         string[] shows = output.Split("> show");
         Assert.Equal("Not enought Gems. Do you wan't more?", Game.Label(shows[1], "m_txtNoteContent"));
         Assert.Equal("10", Game.Label(shows[1], "m_txtPlayerGem"));
         Assert.StartsWith("       0 ", Game.Label(shows[1], "m_txtNumberUpgrade"));
         Assert.Contains("Screen_Shop/Page_Gem/m_buBuyGem_1_Row/m_buBuyGem_1", shows[2]);
+        Assert.StartsWith("Watch Ad to get", Game.Label(shows[3], "m_txtNoteContent"));
     }
 
     [Fact]

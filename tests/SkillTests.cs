@@ -54,12 +54,14 @@ public class SkillTests
     }
 
     [Fact]
-    public void X5CoinsMultipliesTheCoinsOfEachKill()
+    public void X5CoinsMultipliesTheCoinsOfEachKillAndEndsWithTheLevel()
     {
-        string output = Run(Game.NewData(), BuyCharges + Level + "click m_buPauseOrPlay\ntap -3.5 1\nwait 0.2\nclick Buy_Tower_Canon\ntap -3.5 -2.5\nwait 0.2\nclick Buy_Tower_Soldier\nwait 10\nclick m_buX5Coin\nshow\nwait 9.8\nshow\n");
+        string output = Run(Game.NewData(), BuyCharges + Level + "click m_buPauseOrPlay\ntap -3.5 1\nwait 0.2\nclick Buy_Tower_Canon\ntap -3.5 -2.5\nwait 0.2\nclick Buy_Tower_Soldier\nwait 10\nclick m_buX5Coin\nshow\nwait 5\nshow\n"
+            + "click UI/m_buSetting\nclick m_buReplay\nwait 3\nclick m_buFight\nwait 3\nclick m_buDone\ntap -3.5 1\nwait 0.2\nclick Buy_Tower_Soldier\nclick m_buPauseOrPlay\nwait 25\nshow\n");
         string[] shows = output.Split("> show");
         int before = int.Parse(Game.Label(shows[1], "m_txtPlayerCoin")), after = int.Parse(Game.Label(shows[2], "m_txtPlayerCoin"));
         Assert.True(after > before);
         Assert.Equal(0, (after - before) % 25);
+        Assert.Equal("118", Game.Label(shows[3], "m_txtPlayerCoin"));
     }
 }
