@@ -79,9 +79,8 @@ public class TheEnemy : MonoBehaviour
             // times the scaled health. OnDisable clears m_bIsBoss, so the spawner has to set it
             // again before each activation or the pooled enemy comes back as a normal unit.
             m_iMaxCurrentHeart *= 15;
-            // Speed and scale are multiplied, not assigned, so each boss activation of the same
-            // pooled object compounds them: two boss spawns give a 2.25x render scale and a
-            // quarter of the speed.
+            // Speed and scale are multiplied, not assigned; OnDisable divides them back, so a
+            // pooled object does not compound them over boss activations.
             this.m_tranRender.localScale *= 1.5f;
             this.m_fSpeed = this.m_fSpeed * 0.5f;
             this.m_fSpeedRotation = this.m_fSpeedRotation * 0.3f;
@@ -280,6 +279,12 @@ public class TheEnemy : MonoBehaviour
         TheSupportManager.OnClickSupport_Explosion -= Support_Explosion;
         TheSupportManager.OnClickSupport_SlowDown -= Support_SlowDown;
 
+        if (m_bIsBoss)
+        {
+            this.m_tranRender.localScale /= 1.5f;
+            this.m_fSpeed = this.m_fSpeed / 0.5f;
+            this.m_fSpeedRotation = this.m_fSpeedRotation / 0.3f;
+        }
         this.m_bIsBoss = false;
     }
 

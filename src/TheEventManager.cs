@@ -98,8 +98,8 @@ public class TheEventManager : MonoBehaviour {
 
     public void Event_TowerShot (TheTower _theTower, TheEnemy _theEnemy, int _damage) {
 
-        // The event fires only with a live enemy reference. A call with a null enemy is dropped.
-        if (_theEnemy != null) {
+        // The event fires only with a live enemy reference and a listener. Other calls are dropped.
+        if (_theEnemy != null && OnTowerShot != null) {
 
             OnTowerShot (_theTower, _theEnemy, _damage);
         }

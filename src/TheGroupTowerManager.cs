@@ -15,7 +15,10 @@ public class TheGroupTowerManager : MonoBehaviour
         if (Instance == null)
             Instance = this;
         else
+        {
             Destroy(Instance.gameObject);
+            Instance = this;
+        }
     }
 
     void Start()
@@ -59,11 +62,11 @@ public class TheGroupTowerManager : MonoBehaviour
 
     void BuyTower(int _index)
     {
-        // Any index beyond the towers configured in game falls back to tower 1 instead of reading
-        // past the list.
+        // Any index beyond the towers configured in game falls back to the first tower instead of
+        // reading past the list.
         if (_index >= TheTowerManager.Instance.LIST_TOWER_IN_GAME.Count)
         {
-            _index = 1;
+            _index = 0;
         }
         // The tower cap is checked before the price, so a full board never spends coins; the count
         // text animation signals the refusal.

@@ -105,6 +105,7 @@ public class TheLevel : MonoBehaviour
         else
         {
             Destroy(Instance.gameObject);
+            Instance = this;
         }
 
         switch (ThePlayerManager.Instance.Player_MapTyle)
@@ -405,7 +406,7 @@ public class TheLevel : MonoBehaviour
         TheEventManager.OnEnemyDead -= LoadWave;
         StopAllCoroutines();
 
-        Instance = null;
+        if (Instance == this) Instance = null;
     }
 
     public void LoadWave()

@@ -48,8 +48,8 @@ public class ThePoolForRocket : MonoBehaviour {
 				m_tranRocket2.localPosition = m_vOldPosRocket2;
 
 				// The explosion is placed at the enemy's current position, while the flight ended
-				// at the stored target point.
-				ThePoolerManager.Instance.Call_ExploisionCanon (m_tranEnemy.position, 1.2f);
+				// at the stored target point; an enemy destroyed in flight leaves that point.
+				ThePoolerManager.Instance.Call_ExploisionCanon (m_tranEnemy ? m_tranEnemy.position : m_vTargetPos, 1.2f);
 
 				TheAudioManager.Instance_So.Sound_RocketExplosion ();
 

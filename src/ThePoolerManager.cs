@@ -53,6 +53,7 @@ public class ThePoolerManager : MonoBehaviour
 			Instance = this;
 		} else {
 			Destroy (Instance.gameObject);
+			Instance = this;
 		}
 
 		m_transform = transform;
@@ -76,9 +77,9 @@ public class ThePoolerManager : MonoBehaviour
 
 	void OnDisable ()
 	{
-		// Clears the static handle so callers that check Instance see no manager after this object
-		// is disabled or destroyed.
-		Instance = null;
+		// Clears the static handle while it is still this copy, so callers that check Instance see
+		// no manager after this object is disabled or destroyed, and a newer copy stays registered.
+		if (Instance == this) Instance = null;
 	}
 
 	/// <summary>

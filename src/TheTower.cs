@@ -133,9 +133,9 @@ public class TheTower : MonoBehaviour
                 }
             }
 
-            // Only the first enemy in range becomes the target; later ones queue in LIST_ENEMY
-            // until it leaves.
-            if (LIST_ENEMY.Count == 0)
+            // An enemy that enters while the tower holds no target becomes the target; later ones
+            // queue in LIST_ENEMY until it leaves.
+            if (m_tranEnemy == null)
             {
                 m_tranEnemy = other.transform;
             }

@@ -153,22 +153,26 @@ public class PlayTests
     {
         string config = Config("{\"max_wave_of_map1_level_1\": 1}");
         string data = Game.NewData();
-        string output = Game.Run(data, Playing + "wait 80\nshow\nclick m_buMenu\nwait 3\nclick m_buPlay\nwait 3\nshow\n", null, "--remote-config", config);
+        string output = Game.Run(data, Playing.Replace("click m_buFight", "click m_buDiffcult\nclick m_buFight") + "wait 80\nshow\nclick m_buMenu\nwait 3\nclick m_buPlay\nwait 3\nshow\n", null, "--remote-config", config);
         string[] shows = output.Split("> show");
-        Assert.Contains("[analytics] victory result=Map_1/Le1/He8_20/Co20/St1/Easy", shows[0]);
+        Assert.Contains("[analytics] victory result=Map_1/Le1/He8_20/Co20/St2/Normal", shows[0]);
         Assert.Equal(2, shows[0].Split("[ads] interstitial shown").Length - 1);
         Assert.Equal("Map 1 - LEVEL 1", Game.Label(shows[1], "m_txtLevel"));
         Assert.Equal(":   0", Game.Label(shows[1], "m_txtCountSolider"));
         Assert.Equal("8/20", Game.Label(shows[1], "m_txtCountHeart"));
-        Assert.Equal("+3 Gems", Game.Label(shows[1], "m_txtBonusGems"));
+        Assert.Equal("+5 Gems", Game.Label(shows[1], "m_txtBonusGems"));
         Assert.Contains("Screen_Winner/m_objGroupButton/m_buContinue", shows[1]);
         Assert.Equal("02", Game.Label(shows[2], "Map_1/Levels/Level_2/Text"));
-        Assert.Equal("1/40", Game.Label(shows[2], "m_txtTotalStar"));
-        Assert.Equal("13", Game.Label(shows[2], "m_buAddGem/Text"));
+        Assert.Equal("2/40", Game.Label(shows[2], "m_txtTotalStar"));
+        Assert.Equal("15", Game.Label(shows[2], "m_buAddGem/Text"));
 
-        string again = Game.Run(data, "wait 6\nclick m_buPlay\nwait 3\nshow\n");
-        Assert.Equal("13", Game.Label(again, "m_buAddGem/Text"));
-        Assert.Equal("1/40", Game.Label(again, "m_txtTotalStar"));
+        // A replay won on Easy keeps the level's two stars.
+        string again = Game.Run(data, "wait 6\nclick m_buPlay\nwait 3\nshow\nclick Level_1\nwait 3\nclick m_buDiffcult\nclick m_buDiffcult\nclick m_buDiffcult\nclick m_buFight\nwait 3\nclick m_buDone\nclick m_buPauseOrPlay\nwait 80\nclick m_buContinue\nwait 3\nshow\n", null, "--remote-config", config);
+        string[] againShows = again.Split("> show");
+        Assert.Equal("15", Game.Label(againShows[1], "m_buAddGem/Text"));
+        Assert.Equal("2/40", Game.Label(againShows[1], "m_txtTotalStar"));
+        Assert.Contains("[analytics] victory result=Map_1/Le1/He8_20/Co20/St1/Easy", againShows[1]);
+        Assert.Equal("2/40", Game.Label(againShows[2], "m_txtTotalStar"));
     }
 
     [Fact]
