@@ -50,13 +50,13 @@ public class MainCode_Gameplay : MonoBehaviour
         else
         {
             Destroy(Instance.gameObject);
-
+            Instance = this;
         }
     }
 
     void OnDisable()
     {
-        Instance = null;
+        if (Instance == this) Instance = null;
         // The x5 boost ends with the gameplay scene, even inside its 10 seconds.
         m_iParameterSupperCoin = 1;
     }

@@ -52,7 +52,7 @@ public class MainCode_LevelSelection : MonoBehaviour
         else
         {
             Destroy(Instance.gameObject);
-
+            Instance = this;
         }
         // Star totals are refreshed in Awake, before Start draws the map that reads them.
         TheMapManager.Instance.UpdateStarMap();
@@ -226,8 +226,9 @@ public class MainCode_LevelSelection : MonoBehaviour
     void OnDisable()
     {
         TheEventManager.OnCloseShopPopup -= UpdateTextCoinAndGem;
-        // Clearing Instance here lets the next level-selection screen register itself.
-        Instance = null;
+        // Clearing Instance here lets the next level-selection screen register itself; a newer
+        // screen that already took over stays registered.
+        if (Instance == this) Instance = null;
     }
 
     //// New map

@@ -10,10 +10,11 @@ public class ScreenNewMapUnlock : MonoBehaviour
     public Text m_txtNameNewMap;
 
     /// <summary>
-    /// A listener is added on each enable, so after n shows one click runs the hide n times.
+    /// The listener is set again on each enable, so one click runs the hide once.
     /// </summary>
     private void OnEnable()
     {
+        m_buCheckOut.onClick.RemoveAllListeners();
         m_buCheckOut.onClick.AddListener(() => { Button_CheckOut(); });
         // m_iIndexNewMap must be a valid index into LIST_MAP_IN_GAME, or this line throws.
         m_txtNameNewMap.text = TheMapManager.Instance.LIST_MAP_IN_GAME[m_iIndexNewMap].Map_Name;

@@ -56,9 +56,6 @@ public class TheAdsManager : MonoBehaviour
         // Closing the rewarded video requests the next one, so a video is usually ready.
         _rewardVideoAd.OnAdClosed += HandleRewardVideoAd_OnAdOpening;
         _rewardVideoAd.OnAdRewarded += HandleRewardBasedVideoRewarded;
-        // This handler is attached only to the first interstitial; the ones made later by
-        // Request_Instersitital do not get it.
-        _interstitialAd.OnAdFailedToLoad += _interstitialAd_OnAdFailedToLoad;
     }
 
     private void _interstitialAd_OnAdFailedToLoad(object sender, AdFailedToLoadEventArgs e)
@@ -111,6 +108,8 @@ public class TheAdsManager : MonoBehaviour
     private void Request_Instersitital()
     {
         _interstitialAd = new InterstitialAd(m_strInterstitial);
+        // Each interstitial gets the handler, so every failed load requests the next one.
+        _interstitialAd.OnAdFailedToLoad += _interstitialAd_OnAdFailedToLoad;
 
         AdRequest request = new AdRequest.Builder().Build();
         _interstitialAd.LoadAd(request);

@@ -178,8 +178,9 @@ public class TheFirebaseRemoteConfig : MonoBehaviour {
 #region unity_methods
     void Awake()
     {
-        // The first instance to wake becomes Instance, and later ones do not replace it.
+        // The first instance to wake becomes Instance; a later one removes itself.
         if (Instance == null) Instance = this;
+        else { Destroy(gameObject); return; }
 
         // Keeps this object alive across scene loads so Instance stays usable after the first
         // scene.
@@ -208,6 +209,7 @@ public class TheFirebaseRemoteConfig : MonoBehaviour {
                 configSettings.IsDeveloperMode = false;
                 break;
         }
+        FirebaseRemoteConfig.Settings = configSettings;
     }
     void Start()
     {

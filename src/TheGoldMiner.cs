@@ -25,7 +25,12 @@ public class TheGoldMiner : MonoBehaviour {
             return;
         }
 
-        _timeRepeat = _theTower.GetTowerReloadTime ();
+        // An upgrade changes the reload time, and the payouts are rescheduled to it.
+        if (_timeRepeat != _theTower.GetTowerReloadTime ()) {
+            _timeRepeat = _theTower.GetTowerReloadTime ();
+            CancelInvoke ("AddCoin");
+            InvokeRepeating ("AddCoin", _timeRepeat, _timeRepeat);
+        }
         _coinToAdd = _theTower.GetTowerDamage ();
 
         ThePlayerManager.Instance.Player_Coin += _coinToAdd;

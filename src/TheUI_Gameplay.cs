@@ -137,7 +137,9 @@ public class TheUI_Gameplay : MonoBehaviour
     void OnEnable()
     {
         // Coin and heart texts refresh on these events; each handler added here is removed in
-        // OnDisable to avoid duplicate calls after re-enabling.
+        // OnDisable to avoid duplicate calls after re-enabling. Instance, cleared there, is set
+        // again.
+        Instance = this;
         TheEventManager.OnCloseShopPopup += UpdateTextCoinAndGem;
         TheEventManager.OnEnemyCompleteRoad += UpdateTextCoinAndGem;
         TheEventManager.OnEnemyDead += UpdateTextCoinAndGem;

@@ -48,6 +48,8 @@ namespace Firebase.RemoteConfig
         static readonly Dictionary<string, string> s_defaults = new Dictionary<string, string>();
         static Dictionary<string, string> s_fetched, s_active = new Dictionary<string, string>();
         public static ConfigInfo Info { get; } = new ConfigInfo();
+        /// <summary>Developer mode lifts the service's fetch throttling; this replacement never throttles.</summary>
+        public static ConfigSettings Settings { get; set; } = new ConfigSettings();
 
         public static void SetDefaults(IDictionary<string, object> defaults)
         {

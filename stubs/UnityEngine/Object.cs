@@ -125,6 +125,7 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             m_invokes.Add(new Engine.InvokeEntry { method = methodName, next = Time.time + time, rate = repeatRate });
         public void CancelInvoke() => m_invokes.Clear();
+        public void CancelInvoke(string methodName) => m_invokes.RemoveAll(e => e.method == methodName);
         public static void print(object message) => Debug.Log(message);
     }
 
