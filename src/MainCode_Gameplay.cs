@@ -105,7 +105,7 @@ public class MainCode_Gameplay : MonoBehaviour
             {
                 switch (targetObject.collider.tag)
                 {
-                    case "TabAreaTower":
+                    case GameConfig.TAB_AREA_TOWER:
                         TheAudioManager.Instance_So.Sound_ClickchossingTowerPos();
 
 
@@ -124,13 +124,13 @@ public class MainCode_Gameplay : MonoBehaviour
                         ThePoolerManager.Instance.TurnOnOffCircle(true, TheGroupTowerManager.Instance.m_vTowerPos);
 
                         break;
-                    case "TabBackground":
+                    case GameConfig.TAB_BACKGROUD:
                         GROUP_SUPPORT.SetActive(true);
                         GROUP_TOWER.SetActive(false);
                         GROUP_PROPERTIES.SetActive(false);
                         break;
 
-                    case "TagTower":
+                    case GameConfig.TAB_TOWER:
                         TheAudioManager.Instance_So.Sound_TouchTower();
 
                         // Closes the build menu before opening the properties panel for the tapped

@@ -155,9 +155,8 @@ public class ScreenLevelInfo : MonoBehaviour
         TheAudioManager.Instance_So.Sound_ClickButton();
         int index = (int)ThePlayerManager.Instance.Play_Diffcult;
         index++;
-        // Wraps after the fourth value, e.g. 3 goes to 0; widening the enum needs this bound
-        // raised too.
-        if (index > 3) index = 0;
+        // Wraps after Legend back to Easy.
+        if (index > (int)TheMapManager.DIFFCULT.Legend) index = 0;
         ThePlayerManager.Instance.Play_Diffcult = (TheMapManager.DIFFCULT)index;
         m_txtDifficut.text = "MODE: " + ThePlayerManager.Instance.Play_Diffcult.ToString();
         m_txtBonusGem.text = "Bonus - " + GameConfig.BonusGem(ThePlayerManager.Instance.Play_Diffcult) + "G";

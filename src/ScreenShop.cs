@@ -60,7 +60,7 @@ public class ScreenShop: MonoBehaviour
 
     void Button_Click(int _index)
     {
-        if (_index == 2 || _index == 3)
+        if (_index == (int)SCREEN.Coin || _index == (int)SCREEN.Heart)
         {
             if (!TheSceneManager.Instance.CurrentScene().Equals("GAMEPLAY"))
                 return;
@@ -90,10 +90,10 @@ public class ScreenShop: MonoBehaviour
         }
         if (!TheSceneManager.Instance.CurrentScene().Equals("GAMEPLAY"))
         {
-            LIST_SHOP[2]._buttonShop.image.color = new Vector4(0.2f, 0.2f, 0.2f, 1f);
-            LIST_SHOP[2]._buttonShop.GetComponentInChildren<Text>().color = new Vector4(0.1f, 0.1f, 0.1f, 1f);
-            LIST_SHOP[3]._buttonShop.image.color = new Vector4(0.2f, 0.2f, 0.2f, 1f);
-            LIST_SHOP[3]._buttonShop.GetComponentInChildren<Text>().color = new Vector4(0.1f, 0.1f, 0.1f, 1f);
+            LIST_SHOP[(int)SCREEN.Coin]._buttonShop.image.color = new Vector4(0.2f, 0.2f, 0.2f, 1f);
+            LIST_SHOP[(int)SCREEN.Coin]._buttonShop.GetComponentInChildren<Text>().color = new Vector4(0.1f, 0.1f, 0.1f, 1f);
+            LIST_SHOP[(int)SCREEN.Heart]._buttonShop.image.color = new Vector4(0.2f, 0.2f, 0.2f, 1f);
+            LIST_SHOP[(int)SCREEN.Heart]._buttonShop.GetComponentInChildren<Text>().color = new Vector4(0.1f, 0.1f, 0.1f, 1f);
         }
 
 
