@@ -237,7 +237,7 @@ public class GameConfig
     /// </summary>
     public static int CalUpgradePrice(int _currentPrice, int _level)
     {
-        return (int)(_currentPrice * 1 + (Mathf.Sqrt((float)_level) + 1) * 4);
+        return (int)(_currentPrice * 1 + (Mathf.Sqrt(_level) + 1) * 4);
     }
 
     /// <summary>
@@ -246,7 +246,7 @@ public class GameConfig
     /// </summary>
     public static int CalSellPrice(int _currentPrice, int _level)
     {
-        return (int)(_currentPrice * 1 + (Mathf.Sqrt((float)_level) + 1) * 2);
+        return (int)(_currentPrice * 1 + (Mathf.Sqrt(_level) + 1) * 2);
     }
 
     /// <summary>

@@ -118,8 +118,7 @@ public class MainCode_Gameplay : MonoBehaviour
                         // spot.
                         GROUP_PROPERTIES.SetActive(false);
 
-                        Vector2 position = m_mainCamera.ScreenToWorldPoint(Input.mousePosition);
-                        TheGroupTowerManager.Instance.m_vTowerPos = position;
+                        TheGroupTowerManager.Instance.m_vTowerPos = wp;
 
                         ThePoolerManager.Instance.TurnOnOffCircle(true, TheGroupTowerManager.Instance.m_vTowerPos);
 
@@ -139,7 +138,7 @@ public class MainCode_Gameplay : MonoBehaviour
                         GROUP_PROPERTIES.SetActive(false);
 
                         GROUP_PROPERTIES.SetActive(true);
-                        TheTowerProperties.Instance.SetTheTower((targetObject.collider).GetComponent<TheTower>());
+                        TheTowerProperties.Instance.SetTheTower(targetObject.collider.GetComponent<TheTower>());
 
                         ThePoolerManager.Instance.TurnOnOffCircleTowerProperties(true, targetObject.collider.transform.position);
 

@@ -96,7 +96,7 @@ public class TheDataStorage : MonoBehaviour {
     /// </summary>
     public void ReadParaExtralTowerFormFile () {
 
-        TheTowerManager.TOWER_CONFIG _temp = new TheTowerManager.TOWER_CONFIG ();
+        TheTowerManager.TOWER_CONFIG _temp;
         int _count = TheTowerManager.Instance.LIST_TOWER_IN_GAME.Count;
         for (int i = 0; i < _count; i++) {
             _temp = TheTowerManager.Instance.LIST_TOWER_IN_GAME [i];
@@ -158,7 +158,7 @@ public class TheDataStorage : MonoBehaviour {
     /// </summary>
     public void CopyListStarFromData () {
 
-        TheMapManager.MAP_CONFIG _temp = new TheMapManager.MAP_CONFIG ();
+        TheMapManager.MAP_CONFIG _temp;
         int _count = TheMapManager.Instance.LIST_MAP_IN_GAME.Count;
         for (int i = 0; i < _count; i++) {
 

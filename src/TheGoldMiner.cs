@@ -43,5 +43,5 @@ public class TheGoldMiner : MonoBehaviour {
 
     private int _coinToAdd;
     private float _timeRepeat;
-    private TheTower _theTower = new TheTower ();
+    private TheTower _theTower;
 }

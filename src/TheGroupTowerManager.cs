@@ -90,10 +90,9 @@ public class TheGroupTowerManager : MonoBehaviour
             l_objTower.GetComponent<TheTower>().INDEX_TOWER_IN_LIST_MANAGER = _index;
 
 
-            var l_objMyTower = new TheTower();
             // The upgrades below are applied to the TheTower found on the spawned object's
             // hierarchy, so they touch only this instance.
-            l_objMyTower = l_objTower.GetComponentInChildren<TheTower>();
+            TheTower l_objMyTower = l_objTower.GetComponentInChildren<TheTower>();
             int l_iNumberExtral = 0;
             if ((int)TheTowerManager.Instance.LIST_TOWER_IN_GAME[_index].Extral_Distance != 0)
             {

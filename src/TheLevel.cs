@@ -487,7 +487,7 @@ public class TheLevel : MonoBehaviour
                         for (; tmpNum > 0; tmpNum--)
                         {
                             var tmpRandomENEMIES_IN_LEVEL = 0;
-                            var tmpEnemy = new TheEnemy();
+                            TheEnemy tmpEnemy = null;
 
                             for (int i = 0; i < 10; i++)
                             {

@@ -51,15 +51,13 @@ public class TheMapManager : MonoBehaviour {
         int _count = LIST_MAP_IN_GAME.Count;
         for (int i = 0; i < _count; i++) {
             if (i == 0) {
-                MAP_CONFIG _temp = new MAP_CONFIG ();
-                _temp = LIST_MAP_IN_GAME [0];
+                MAP_CONFIG _temp = LIST_MAP_IN_GAME [0];
                 _temp.Map_Unlocked = false;
                 LIST_MAP_IN_GAME [0] = _temp;
 
             } else {
                 if (LIST_MAP_IN_GAME [i].LIST_STAR [0] != 0) {
-                    MAP_CONFIG _temp = new MAP_CONFIG ();
-                    _temp = LIST_MAP_IN_GAME [i];
+                    MAP_CONFIG _temp = LIST_MAP_IN_GAME [i];
                     _temp.Map_Unlocked = false;
                     LIST_MAP_IN_GAME [i] = _temp;
                 }
@@ -84,7 +82,7 @@ public class TheMapManager : MonoBehaviour {
     /// </summary>
     public void UpdateStarMap () {
 
-        MAP_CONFIG _temp = new MAP_CONFIG ();
+        MAP_CONFIG _temp;
         //UNLOCK
         int _count = LIST_MAP_IN_GAME.Count;
         for (int i = 0; i < _count; i++) {

@@ -90,7 +90,7 @@ public class ThePoolerManager : MonoBehaviour
 	{
 		int iLength = _arrObj.Length;
 		for (int i = 0; i < iLength; i++) {
-			GameObject _clonegObj = Instantiate (_obj) as GameObject;
+			GameObject _clonegObj = Instantiate (_obj);
 			_clonegObj.SetActive (false);
 			_clonegObj.transform.parent = transform;
 

@@ -46,7 +46,7 @@ public class TheTower : MonoBehaviour
     private List<TheEnemy> LIST_ENEMY = new List<TheEnemy>();
 
     private Vector3 _newEuler = Vector3.zero;
-    private TheEnemy _theEnemy = new TheEnemy();
+    private TheEnemy _theEnemy;
 
     void Update()
     {
@@ -67,7 +67,7 @@ public class TheTower : MonoBehaviour
 
     public void Tower_Init()
     {
-        m_tranRender.localEulerAngles = new Vector3(0, 0, (int)Random.Range(0, 360));
+        m_tranRender.localEulerAngles = new Vector3(0, 0, Random.Range(0, 360));
         Tower_SetLevelSprite();
 
         // Set initial sell and update prices
