@@ -69,7 +69,7 @@ public class MainCode_LevelSelection : MonoBehaviour
 
         m_buMapBack.onClick.AddListener(() => Button_MapBack());
         m_buMapRight.onClick.AddListener(() => Button_MapNext());
-        m_buTowerUpgrade.onClick.AddListener(() => ButtonTowerDefense());
+        m_buTowerUpgrade.onClick.AddListener(() => ButtonTowerUpgrade());
         m_buEmailReport.onClick.AddListener(() => GameConfig.SentEmailReport());
         m_buGetFreeGem.onClick.AddListener(() => ThePopUpManager.Instance.ShowScreen_Note(ScreenNotice.NOTIEC_TYLE.WatchRewaredAd));
 
@@ -89,7 +89,7 @@ public class MainCode_LevelSelection : MonoBehaviour
         TheSceneManager.Instance.OpenScene_Menu();
     }
 
-    void ButtonTowerDefense()
+    void ButtonTowerUpgrade()
     {
         TheAudioManager.Instance_So.Sound_ClickButtonBack();
         TheSceneManager.Instance.OpenScnen_TowerUpgrade();

@@ -107,12 +107,12 @@ public class ScreenItemSkill : MonoBehaviour {
 
 	void UpdateTextUI () {
 		// The "(+1)" label size follows screen width: a 1080 wide screen gives 27.
-		int a = Screen.width / 40;
+		int _size = Screen.width / 40;
 
-		m_txtNumberSupperCoin.text = "       " + ThePlayerManager.Instance.m_iNumberOfSupperCoin + "     <color=white><size=" + a + ">(+1)</size></color>";
-		m_txtNumberExplosion.text = "       " + ThePlayerManager.Instance.m_iNumberOfExplosion + "     <color=white><size=" + a + ">(+1)</size></color>";
-		m_txtNumberUpgrade.text = "       " + ThePlayerManager.Instance.m_iNumberOfLevelUp + "     <color=white><size=" + a + ">(+1)</size></color>";
-		m_txtNumberFreeze.text = "       " + ThePlayerManager.Instance.m_iNumberOfSlowdown + "    <color=white><size=" + a + ">(+1)</size></color>";
+		m_txtNumberSupperCoin.text = "       " + ThePlayerManager.Instance.m_iNumberOfSupperCoin + "     <color=white><size=" + _size + ">(+1)</size></color>";
+		m_txtNumberExplosion.text = "       " + ThePlayerManager.Instance.m_iNumberOfExplosion + "     <color=white><size=" + _size + ">(+1)</size></color>";
+		m_txtNumberUpgrade.text = "       " + ThePlayerManager.Instance.m_iNumberOfLevelUp + "     <color=white><size=" + _size + ">(+1)</size></color>";
+		m_txtNumberFreeze.text = "       " + ThePlayerManager.Instance.m_iNumberOfSlowdown + "    <color=white><size=" + _size + ">(+1)</size></color>";
 
 		m_buSupperCoin.GetComponentInChildren<Text> ().text = GameConfig.price_gem_skill_item_suppercoin.ToString ();
 		m_buExplosion.GetComponentInChildren<Text> ().text = GameConfig.price_gem_skill_item_explosion.ToString ();

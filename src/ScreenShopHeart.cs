@@ -40,14 +40,14 @@ public class ScreenShopHeart : MonoBehaviour
         {
             LIST_TEXT_TILE[i].text = "<color=yellow>+" + LIST_HEART_TO_BUY[i] + "</color> HEARTS";
         }
-        LIST_BUTTON_BUY[0].onClick.AddListener(() => BuyCoin(0));
-        LIST_BUTTON_BUY[1].onClick.AddListener(() => BuyCoin(1));
-        LIST_BUTTON_BUY[2].onClick.AddListener(() => BuyCoin(2));
-        LIST_BUTTON_BUY[3].onClick.AddListener(() => BuyCoin(3));
+        LIST_BUTTON_BUY[0].onClick.AddListener(() => BuyHeart(0));
+        LIST_BUTTON_BUY[1].onClick.AddListener(() => BuyHeart(1));
+        LIST_BUTTON_BUY[2].onClick.AddListener(() => BuyHeart(2));
+        LIST_BUTTON_BUY[3].onClick.AddListener(() => BuyHeart(3));
 
 
     }
-    public void BuyCoin(int _index)
+    public void BuyHeart(int _index)
     {
         if (ThePlayerManager.Instance.Player_Gem >= LIST_PRICE_HEART_PACKAGE[_index])
         {

@@ -58,9 +58,9 @@ public class ScreenVictory : MonoBehaviour
         m_iStar = GameConfig.CalStarWinner(ThePlayerManager.Instance.Play_Diffcult);
         m_iBonusGem = GameConfig.BonusGem(ThePlayerManager.Instance.Play_Diffcult);
 
-        int _tile = (int)ThePlayerManager.Instance.Player_MapTyle;
+        int _indexMap = (int)ThePlayerManager.Instance.Player_MapTyle;
         // A replay won with fewer stars keeps the level's best.
-        int[] _arrStar = TheMapManager.Instance.LIST_MAP_IN_GAME[_tile].LIST_STAR;
+        int[] _arrStar = TheMapManager.Instance.LIST_MAP_IN_GAME[_indexMap].LIST_STAR;
         _arrStar[ThePlayerManager.Instance.Player_CurrentLevel - 1] = Mathf.Max(m_iStar, _arrStar[ThePlayerManager.Instance.Player_CurrentLevel - 1]);
 
         ThePlayerManager.Instance.Player_Gem += m_iBonusGem;

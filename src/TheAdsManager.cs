@@ -54,7 +54,7 @@ public class TheAdsManager : MonoBehaviour
 
         _rewardVideoAd.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
         // Closing the rewarded video requests the next one, so a video is usually ready.
-        _rewardVideoAd.OnAdClosed += HandleRewardVideoAd_OnAdOpening;
+        _rewardVideoAd.OnAdClosed += HandleRewardVideoAd_OnAdClosed;
         _rewardVideoAd.OnAdRewarded += HandleRewardBasedVideoRewarded;
     }
 
@@ -63,7 +63,7 @@ public class TheAdsManager : MonoBehaviour
         Request_Instersitital();
     }
 
-    private void HandleRewardVideoAd_OnAdOpening(object sender, System.EventArgs e)
+    private void HandleRewardVideoAd_OnAdClosed(object sender, System.EventArgs e)
     {
         Request_RewardVideo();
     }

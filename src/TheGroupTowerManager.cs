@@ -50,8 +50,8 @@ public class TheGroupTowerManager : MonoBehaviour
 
     void Update()
     {
-        // The popup hides itself after 5 seconds of unscaled-independent frame time; ResetTimeWait
-        // restarts the countdown.
+        // The popup hides itself after 5 seconds of scaled frame time; ResetTimeWait restarts the
+        // countdown.
         m_fTimeLife -= Time.deltaTime;
         if (m_fTimeLife <= 0)
         {

@@ -15,7 +15,7 @@ public class TheGunFire : MonoBehaviour
         m_objEffGunFire.SetActive(true);
     }
 
-    public void TurnOffFunFire()
+    public void TurnOffGunFire()
     {
         m_objEffGunFire.SetActive(false);
     }

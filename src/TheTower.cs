@@ -21,7 +21,7 @@ public class TheTower : MonoBehaviour
 
     private float Tower_TimeShot;
     private int Tower_Damage;
-    private int Tower_UpdatePrice;
+    private int Tower_UpgradePrice;
     private int Tower_SellPrice;
 
     [Space(50)]
@@ -70,7 +70,7 @@ public class TheTower : MonoBehaviour
         m_tranRender.localEulerAngles = new Vector3(0, 0, Random.Range(0, 360));
         Tower_SetLevelSprite();
 
-        // Set initial sell and update prices
+        // Set initial sell and upgrade prices
         SetTowerSellPrice(TheTowerManager.Instance.LIST_TOWER_IN_GAME[INDEX_TOWER_IN_LIST_MANAGER].Tower_BaseSellPrice);
         SetTowerUpgradePrice(TheTowerManager.Instance.LIST_TOWER_IN_GAME[INDEX_TOWER_IN_LIST_MANAGER].Tower_BaseUpgradePrice);
     }
@@ -164,7 +164,7 @@ public class TheTower : MonoBehaviour
         {
             if (Tower_Tyle == TheTowerManager.TOWER_TYLE.Tower_Fire || Tower_Tyle == TheTowerManager.TOWER_TYLE.Tower_Freeze)
             {
-                GetComponent<TheGunFire>().TurnOffFunFire();
+                GetComponent<TheGunFire>().TurnOffGunFire();
             }
         }
     }
@@ -211,7 +211,7 @@ public class TheTower : MonoBehaviour
 
     public int GetTowerUpgradePrice()
     {
-        return Tower_UpdatePrice;
+        return Tower_UpgradePrice;
     }
 
     public int GetTowerSellPrice()
@@ -221,7 +221,7 @@ public class TheTower : MonoBehaviour
 
     public void SetTowerUpgradePrice(int _price)
     {
-        Tower_UpdatePrice = _price;
+        Tower_UpgradePrice = _price;
     }
 
     public void SetTowerSellPrice(int _price)
